@@ -14,6 +14,33 @@ namespace WelriVan
 	[TypeLibType((short)4112)]
 	public interface _DDormeZa
 	{
+		[DispId(1)]
+		string optDefWhoIsIpAddressServer
+		{
+			[return: MarshalAs(UnmanagedType.BStr)]
+			get;
+			[param: MarshalAs(UnmanagedType.BStr)]
+			set;
+		}
+
+		[DispId(2)]
+		string optDefWhoIsServer
+		{
+			[return: MarshalAs(UnmanagedType.BStr)]
+			get;
+			[param: MarshalAs(UnmanagedType.BStr)]
+			set;
+		}
+
+		[DispId(3)]
+		short optPortNumber { get; set; }
+
+		[DispId(4)]
+		int optTimeout { get; set; }
+
+		[DispId(5)]
+		short optUseDefWhoIsServerForGenTLD { get; set; }
+
 		[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
 		[DispId(6)]
 		[PreserveSig]

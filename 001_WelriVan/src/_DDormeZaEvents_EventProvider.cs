@@ -150,6 +150,41 @@ namespace WelriVan
             m_ConnectionPointContainer = (IConnectionPointContainer)connectionPointContainer;
 		}
 
+		event WelriVan._DDormeZaEvents_WhoIsCompletedEventHandler WelriVan._DDormeZaEvents_Event.WhoIsCompleted
+		{
+			add { add_WhoIsCompleted(value); }
+			remove { remove_WhoIsCompleted(value); }
+		}
+
+		event WelriVan._DDormeZaEvents_WhoIsQueryCompletedEventHandler WelriVan._DDormeZaEvents_Event.WhoIsQueryCompleted
+		{
+			add { add_WhoIsQueryCompleted(value); }
+			remove { remove_WhoIsQueryCompleted(value); }
+		}
+
+		// Called by Dispose: unadvises every sink helper still listed and releases the connection
+		// point. Nothing it throws leaves Dispose.
+		public void Finalize()
+		{
+			System.Threading.Monitor.Enter(this);
+			try
+			{
+				if (m_ConnectionPoint != null)
+				{
+					foreach (_DDormeZaEvents_SinkHelper tmp in m_aEventSinkHelpers)
+						m_ConnectionPoint.Unadvise(tmp.m_dwCookie);
+					System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+				}
+			}
+			catch (System.Exception)
+			{
+			}
+			finally
+			{
+				System.Threading.Monitor.Exit(this);
+			}
+		}
+
 		public void Dispose()
 		{
 			Finalize();

@@ -305,6 +305,16 @@ namespace AxWelriVan
 				// this throws, cookie stays null and neither event is ever raised.
 				cookie = new System.Windows.Forms.AxHost.ConnectionPointCookie(ocx, eventMulticaster, typeof(WelriVan._DDormeZaEvents));
 			}
+			catch (NotImplementedException ) 
+			{
+				// An AxHost with no ActiveX container has no cookie: the multicaster is advised
+				// through the control's own connection point instead.
+				System.Runtime.InteropServices.ComTypes.IConnectionPoint connectionPoint;
+				Guid eventsGuid = typeof(WelriVan._DDormeZaEvents).GUID;
+				int sinkCookie;
+				((System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)ocx).FindConnectionPoint(ref eventsGuid, out connectionPoint);
+				connectionPoint.Advise(eventMulticaster, out sinkCookie);
+			}
 			catch (Exception ) 
 			{
 			}
@@ -320,6 +330,40 @@ namespace AxWelriVan
 			}
 			catch (Exception ) 
 			{
+			}
+		}
+
+		// Where AxHost has no ActiveX container, base.CreateHandle throws NotSupportedException:
+		// the class that the application's config file registers for this CLSID is created as the
+		// control instead, and no window is made. With nothing registered, ocx stays null.
+		protected override void CreateHandle() 
+		{
+			try 
+			{
+				base.CreateHandle();
+			}
+			catch (NotSupportedException ) 
+			{
+				string typeName = System.Configuration.ConfigurationManager.AppSettings["d915c2e9-820f-11d5-b7ba-00c0f02dfc67"];
+				if (ocx == null && typeName != null) 
+				{
+					ocx = (WelriVan._DDormeZa)Activator.CreateInstance(Type.GetType(typeName, true));
+					CreateSink();
+				}
+			}
+		}
+
+		// Where AxHost has no ActiveX container, the base throws NotImplementedException for
+		// every mnemonic that a form hands on to its children.
+		protected override bool ProcessMnemonic(char charCode) 
+		{
+			try 
+			{
+				return base.ProcessMnemonic(charCode);
+			}
+			catch (NotImplementedException ) 
+			{
+				return false;
 			}
 		}
 
