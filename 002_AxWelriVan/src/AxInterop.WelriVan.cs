@@ -301,19 +301,22 @@ namespace AxWelriVan
 			{
 				eventMulticaster = new AxDormeZaEventMulticaster(this);
 
+				// Where AxHost has no ActiveX container (GetOcx is null), the multicaster is advised
+				// through the control's own connection point: Mono's ConnectionPointCookie throws
+				// NotImplementedException there, and so does its finalizer, which ends the program.
+				if (GetOcx() == null) 
+				{
+					System.Runtime.InteropServices.ComTypes.IConnectionPoint connectionPoint;
+					Guid eventsGuid = typeof(WelriVan._DDormeZaEvents).GUID;
+					int sinkCookie;
+					((System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)ocx).FindConnectionPoint(ref eventsGuid, out connectionPoint);
+					connectionPoint.Advise(eventMulticaster, out sinkCookie);
+					return;
+				}
+
 				// Subscribes the multicaster to the control's _DDormeZaEvents connection point. If
 				// this throws, cookie stays null and neither event is ever raised.
 				cookie = new System.Windows.Forms.AxHost.ConnectionPointCookie(ocx, eventMulticaster, typeof(WelriVan._DDormeZaEvents));
-			}
-			catch (NotImplementedException ) 
-			{
-				// An AxHost with no ActiveX container has no cookie: the multicaster is advised
-				// through the control's own connection point instead.
-				System.Runtime.InteropServices.ComTypes.IConnectionPoint connectionPoint;
-				Guid eventsGuid = typeof(WelriVan._DDormeZaEvents).GUID;
-				int sinkCookie;
-				((System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)ocx).FindConnectionPoint(ref eventsGuid, out connectionPoint);
-				connectionPoint.Advise(eventMulticaster, out sinkCookie);
 			}
 			catch (Exception ) 
 			{
