@@ -48,6 +48,7 @@ public class Form1Tests
 			((Button)form.Controls["buttonStop"]).PerformClick();
 			PumpUntil(() => start.Enabled);
 			Assert.Equal("1223 (The operation was canceled by the user.)", retCode.Text);
+			Assert.Equal("", form.Controls["RepliedServerTxt"].Text);
 			silent.Stop();
 		}
 	}

@@ -254,6 +254,7 @@ namespace WhoIsDemo
 			listResults.Items.Clear();
 			RepliedServerLbl.Visible = false;
 			RepliedServerTxt.Visible = false;
+			RepliedServerTxt.Text = "";
 			//Start WHOIS
 			axDormeZa.WhoIsSendRequest(Combo_Server.SelectedItem.ToString(), QueryTxt.Text);
 
@@ -306,8 +307,8 @@ namespace WhoIsDemo
 						listResults.Items.Add(Results.GetValue(i));
 					}	
 					
-					// Only updated on status 0; on any other status this label keeps whatever text
-					// it held before.
+					// Only set on status 0; Start cleared it, so on any other status it shows no
+					// server.
 					RepliedServerTxt.Text = m_strWhoIsServerName;
 				}
 			
