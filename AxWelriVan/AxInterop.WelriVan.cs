@@ -194,8 +194,7 @@ namespace AxWelriVan
 			}
 			// The control's return code is passed back unchanged. The other int-returning methods
 			// do the same.
-			int _retVal = ocx.DomainListAddDomain(bstrParentLeafInfo, bstrDomain, bstrDomainDescription, bstrWhoIsServer);
-			return _retVal;
+			return ocx.DomainListAddDomain(bstrParentLeafInfo, bstrDomain, bstrDomainDescription, bstrWhoIsServer);
 		}
 
 		public virtual int DomainListDeleteDomain(string bstrParentLeafInfo, string bstrDomain) 
@@ -204,8 +203,7 @@ namespace AxWelriVan
 			{
 				throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("DomainListDeleteDomain", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
 			}
-			int _retVal = ocx.DomainListDeleteDomain(bstrParentLeafInfo, bstrDomain);
-			return _retVal;
+			return ocx.DomainListDeleteDomain(bstrParentLeafInfo, bstrDomain);
 		}
 
 		public virtual int DomainListGetDomainInfo(short nPrevSiblingIndex, string bstrParentLeafInfo, ref string pbstrDomain, ref string pbstrDomainDescription, ref string pbstrWhoIsServer) 
@@ -214,8 +212,7 @@ namespace AxWelriVan
 			{
 				throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("DomainListGetDomainInfo", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
 			}
-			int _retVal = ocx.DomainListGetDomainInfo(nPrevSiblingIndex, bstrParentLeafInfo, ref pbstrDomain, ref pbstrDomainDescription, ref pbstrWhoIsServer);
-			return _retVal;
+			return ocx.DomainListGetDomainInfo(nPrevSiblingIndex, bstrParentLeafInfo, ref pbstrDomain, ref pbstrDomainDescription, ref pbstrWhoIsServer);
 		}
 
 		public virtual int DomainListModifyDomainInfo(string bstrParentLeafInfo, string bstrOldDomainName, string bstrNewDomainName, string bstrDomainDescription, string bstrWhoIsServer) 
@@ -224,8 +221,7 @@ namespace AxWelriVan
 			{
 				throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("DomainListModifyDomainInfo", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
 			}
-			int _retVal = ocx.DomainListModifyDomainInfo(bstrParentLeafInfo, bstrOldDomainName, bstrNewDomainName, bstrDomainDescription, bstrWhoIsServer);
-			return _retVal;
+			return ocx.DomainListModifyDomainInfo(bstrParentLeafInfo, bstrOldDomainName, bstrNewDomainName, bstrDomainDescription, bstrWhoIsServer);
 		}
 
 		public virtual void ResetWhoIsSettings() 
@@ -252,8 +248,7 @@ namespace AxWelriVan
 			{
 				throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("WhoIsSendRequest", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
 			}
-			int _retVal = ocx.WhoIsSendRequest(bstrWhoIsServerName, bstrWhoIsQuery);
-			return _retVal;
+			return ocx.WhoIsSendRequest(bstrWhoIsServerName, bstrWhoIsQuery);
 		}
 
 		/// <summary>
@@ -266,8 +261,7 @@ namespace AxWelriVan
 			{
 				throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("WhoIsGetReply", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
 			}
-			int _retVal = ocx.WhoIsGetReply(bstrWhoIsServerName, bstrOriginalWhoIsQuery, ref pvarActualWhoIsServer, ref pvarActualWhoIsQuery, ref pvarStatus, ref pvarReplyMessage);
-			return _retVal;
+			return ocx.WhoIsGetReply(bstrWhoIsServerName, bstrOriginalWhoIsQuery, ref pvarActualWhoIsServer, ref pvarActualWhoIsQuery, ref pvarStatus, ref pvarReplyMessage);
 		}
 
 		/// <summary>
@@ -280,8 +274,7 @@ namespace AxWelriVan
 			{
 				throw new System.Windows.Forms.AxHost.InvalidActiveXStateException("DomainListGetDomainInfo2", System.Windows.Forms.AxHost.ActiveXInvokeKind.MethodInvoke);
 			}
-			int _retVal = ocx.DomainListGetDomainInfo2(nPrevSiblingIndex, bstrParentLeafInfo, ref pvarDomain, ref pvarDomainDescription, ref pvarWhoIsServer);
-			return _retVal;
+			return ocx.DomainListGetDomainInfo2(nPrevSiblingIndex, bstrParentLeafInfo, ref pvarDomain, ref pvarDomainDescription, ref pvarWhoIsServer);
 		}
 
 		public virtual void AboutBox() 
@@ -439,18 +432,16 @@ namespace AxWelriVan
 
 		public virtual void WhoIsCompleted()
 		{
-			System.EventArgs e = new System.EventArgs();
 			// The control itself is passed as sender, so handlers see the AxDormeZa rather than
 			// the multicaster.
-			parent.RaiseOnWhoIsCompleted(parent, e);
+			parent.RaiseOnWhoIsCompleted(parent, new System.EventArgs());
 		}
 
 		public virtual void WhoIsQueryCompleted(string bstrWhoIsServerName, string bstrOriginalWhoIsQuery, string bstrActualWhoIsQuery, int lStatus, string bstrReplyMessage)
 		{
 			// Copies the COM callback arguments into one object so handlers can read them as named
 			// fields.
-			_DDormeZaEvents_WhoIsQueryCompletedEvent e = new _DDormeZaEvents_WhoIsQueryCompletedEvent(bstrWhoIsServerName, bstrOriginalWhoIsQuery, bstrActualWhoIsQuery, lStatus, bstrReplyMessage);
-			parent.RaiseOnWhoIsQueryCompleted(parent, e);
+			parent.RaiseOnWhoIsQueryCompleted(parent, new _DDormeZaEvents_WhoIsQueryCompletedEvent(bstrWhoIsServerName, bstrOriginalWhoIsQuery, bstrActualWhoIsQuery, lStatus, bstrReplyMessage));
 		}
 	}
 

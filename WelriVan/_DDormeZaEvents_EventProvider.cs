@@ -14,12 +14,10 @@ namespace WelriVan
 
 		private void Init()
 		{
-            IConnectionPoint tempConnectionPoint = null;
             Guid tempGuid = new Guid(new byte[] {
                                     0xE8, 0xC2, 0x15, 0xD9, 0x0F, 0x82, 0xD5, 0x11, 
                                     0xB7, 0xBA, 0x00, 0xC0, 0xF0, 0x2D, 0xFC, 0x67});
-            m_ConnectionPointContainer.FindConnectionPoint(ref tempGuid, out tempConnectionPoint);
-            m_ConnectionPoint = (IConnectionPoint)tempConnectionPoint;
+            m_ConnectionPointContainer.FindConnectionPoint(ref tempGuid, out m_ConnectionPoint);
 			m_aEventSinkHelpers = new System.Collections.ArrayList();
 		}
 
@@ -33,11 +31,9 @@ namespace WelriVan
 				if (m_ConnectionPoint == null)
 					Init();
 				_DDormeZaEvents_SinkHelper tmp = new _DDormeZaEvents_SinkHelper();
-				int tempCookie = 0;
 				// Each subscription gets its own Advise and cookie. If Advise throws, the helper
 				// never reaches the list.
-				m_ConnectionPoint.Advise(tmp, out tempCookie);
-				tmp.m_dwCookie = tempCookie;
+				m_ConnectionPoint.Advise(tmp, out tmp.m_dwCookie);
 				tmp.m_WhoIsCompletedDelegate = handler;
 				m_aEventSinkHelpers.Add(tmp);
 			}
@@ -96,9 +92,7 @@ namespace WelriVan
 				if (m_ConnectionPoint == null)
 					Init();
 				_DDormeZaEvents_SinkHelper tmp = new _DDormeZaEvents_SinkHelper();
-				int tempCookie = 0;
-				m_ConnectionPoint.Advise(tmp, out tempCookie);
-				tmp.m_dwCookie = tempCookie;
+				m_ConnectionPoint.Advise(tmp, out tmp.m_dwCookie);
 				tmp.m_WhoIsQueryCompletedDelegate = handler;
 				m_aEventSinkHelpers.Add(tmp);
 			}
