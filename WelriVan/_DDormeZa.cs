@@ -11,7 +11,7 @@ namespace WelriVan
 	[ComImport]
 	[Guid("D915C2E7-820F-11D5-B7BA-00C0F02DFC67")]
 	[InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
-	[TypeLibType((short)4112)]
+	[TypeLibType(TypeLibTypeFlags.FHidden | TypeLibTypeFlags.FDispatchable)]
 	public interface _DDormeZa
 	{
 		[DispId(1)]

@@ -9,7 +9,7 @@ namespace WelriVan
 	/// signatures and DispIds here must match that class and the control.
 	/// </summary>
 	[ComImport]
-	[TypeLibType((short)4096)]
+	[TypeLibType(TypeLibTypeFlags.FDispatchable)]
 	[Guid("D915C2E8-820F-11D5-B7BA-00C0F02DFC67")]
 	[InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
 	public interface _DDormeZaEvents

@@ -7,7 +7,7 @@ namespace WelriVan
 	/// the control's connection point for each handler added.
 	/// </summary>
 	[ComEventInterface(typeof(_DDormeZaEvents), typeof(_DDormeZaEvents_EventProvider))]
-	[TypeLibType((short)16)]
+	[TypeLibType(TypeLibTypeFlags.FHidden)]
 	[ComVisible(false)]
 	public interface _DDormeZaEvents_Event
 	{

@@ -14,9 +14,7 @@ namespace WelriVan
 
 		private void Init()
 		{
-            Guid tempGuid = new Guid(new byte[] {
-                                    0xE8, 0xC2, 0x15, 0xD9, 0x0F, 0x82, 0xD5, 0x11, 
-                                    0xB7, 0xBA, 0x00, 0xC0, 0xF0, 0x2D, 0xFC, 0x67});
+            Guid tempGuid = typeof(_DDormeZaEvents).GUID;
             m_ConnectionPointContainer.FindConnectionPoint(ref tempGuid, out m_ConnectionPoint);
 			m_aEventSinkHelpers = new System.Collections.ArrayList();
 		}
